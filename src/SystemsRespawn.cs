@@ -71,7 +71,7 @@ public class SystemsRespawn : MonoBehaviour
     {
         for (int i = 0; i < needRespawnOnOnePoint; i++)
         {
-            Vector3 v = new Vector3(Random.Range(minY, maxY), Random.Range(minZ, maxZ), Random.Range(minX, maxX));
+            Vector3 v = new Vector3(Random.Range(minX, maxX), Random.Range(minY, maxY), Random.Range(minZ, maxZ));
             listOfInstatiatedZombie.Add(Instantiate(listOfZombie[Random.Range(0, listOfZombie.Length)]).GetComponent<simpleMobController>());
             listOfInstatiatedZombie[listOfInstatiatedZombie.Count - 1].gameObject.transform.position = v;
             

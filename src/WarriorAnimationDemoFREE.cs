@@ -93,10 +93,8 @@ public class WarriorAnimationDemoFREE : MonoBehaviour
     // Метод обновления движения
     void UpdateMovement()
     {
-        // targetDirection here still holds last frame's value, because GetCameraRelativeMovement
-        // runs after Move.
+        GetCameraRelativeMovement();
         _characterController.Move((pos + targetDirection) * Time.deltaTime * sensivity);
         RotateTowardMovementDirection();
-        GetCameraRelativeMovement();
     }
 }
