@@ -11,8 +11,7 @@ namespace UnityEngine
 {
     public class Object
     {
-        string _name;
-        public virtual string name { get { return _name; } set { _name = value; } }
+        public string name { get; set; }
 
         // The scripts instantiate prefabs only: an active copy with its position and fields.
         public static T Instantiate<T>(T original) where T : Object
@@ -448,8 +447,7 @@ namespace UnityEngine
             scenes[index]();
         }
 
-        static List<Behaviour> live() => objects.Where(g => g.activeInHierarchy)
-            .SelectMany(g => g.components.OfType<Behaviour>()).Where(b => b.awoken).ToList();
+        static List<Behaviour> live() => objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Behaviour>()).ToList();
 
         static bool running(Behaviour b) => b.enabled && b.gameObject.activeInHierarchy;
 
@@ -469,10 +467,10 @@ namespace UnityEngine
             Time.timeSinceLevelLoad += Time.deltaTime;
             scaledTime += Time.deltaTime;
 
-            foreach (Behaviour b in objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Behaviour>()).Where(b => !b.awoken).ToList())
-                if (b.gameObject.activeInHierarchy && !b.awoken) b.wake();
             foreach (Behaviour b in live())
-                if (!b.started && running(b)) { b.started = true; b.send("Start"); }
+                if (!b.awoken && b.gameObject.activeInHierarchy) b.wake();
+            foreach (Behaviour b in live())
+                if (b.awoken && !b.started && running(b)) { b.started = true; b.send("Start"); }
             foreach (Behaviour b in live())
                 if (b.started && running(b)) b.send("Update");
             foreach (Coroutine c in routines.ToList())
