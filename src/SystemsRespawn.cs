@@ -32,6 +32,7 @@ public class SystemsRespawn : MonoBehaviour
     public int increaseWaveCountZombie = 10;
     private int waveNumber =1;
     private Coroutine respawnCoroutine;
+    private bool isRespawning;
 
 
     // Start is called before the first frame update
@@ -50,10 +51,10 @@ public class SystemsRespawn : MonoBehaviour
     {
         timerText.SetActive(isTimerStarted);
 
-        // A wave ends only when this list empties, through removeFromList or killAllZombies. While
-        // the timer runs, the countdown text is refreshed every frame instead of starting another
-        // timer.
-        if (listOfInstatiatedZombie.Count == 0)
+        // A wave ends only when this list empties, through removeFromList or killAllZombies, and no
+        // more of the wave is left to spawn. While the timer runs, the countdown text is refreshed
+        // every frame instead of starting another timer.
+        if (listOfInstatiatedZombie.Count == 0 && !isRespawning)
         {
             if (!isTimerStarted)
             {
@@ -80,6 +81,7 @@ public class SystemsRespawn : MonoBehaviour
     }
     public IEnumerator respawnCreepOnPoint()
     {
+        isRespawning = true;
         //создаем зомбей по одному
         for(int i =0;i < needRespawnOnOnePoint; i++)
         {
@@ -105,6 +107,7 @@ public class SystemsRespawn : MonoBehaviour
             // seconds to spawn.
             yield return new WaitForSeconds(delay);
         }
+        isRespawning = false;
     }
 
     public void tryRespawnCreeps()
@@ -158,6 +161,7 @@ public class SystemsRespawn : MonoBehaviour
             {
                 StopCoroutine(respawnCoroutine);
             }
+            isRespawning = false;
             _referencePlayer.GetComponent<PlayerStats>().goldValue -= 250;
         
             for (int i = 0; i < listOfInstatiatedZombie.Count; i++)

@@ -159,12 +159,15 @@ public class GameTests
         start(1, firstFrame: false);
         SystemsRespawn respawn = get<SystemsRespawn>("SystemsCore");
         respawn.listOfZombie[0].GetComponent<NavMeshAgent>().speed = 0;
-        Host.Run(5);
-        Assert.Equal(5, respawn.listOfInstatiatedZombie.Count);
+        Host.Run(0.5f);
+        respawn.listOfInstatiatedZombie[0].setDamage(100);
+        Host.Run(4.5f);
+        Assert.Null(find("SkyDay"));
+        Assert.Equal(4, respawn.listOfInstatiatedZombie.Count);
         Vector3[] points = { respawn.respawnPoint1.transform.position, respawn.respawnPoint2.transform.position };
         Assert.All(respawn.listOfInstatiatedZombie, z => Assert.Contains(z.transform.position, points));
         respawn.killAllZombies();
-        Assert.Equal(5, respawn.listOfInstatiatedZombie.Count);
+        Assert.Equal(4, respawn.listOfInstatiatedZombie.Count);
         get<PlayerStats>("Player").goldValue = 300;
         respawn.killAllZombies();
         Assert.Empty(respawn.listOfInstatiatedZombie);
