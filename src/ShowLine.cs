@@ -2,18 +2,18 @@ using UnityEngine;
 
 public class ShowLine : MonoBehaviour
 {
-    LineRenderer lineReader;
+    LineRenderer lineRenderer;
 	// Use this for initialization
 	void Start ()
     {
-        lineReader = GetComponent<LineRenderer>();
+        lineRenderer = GetComponent<LineRenderer>();
     }
 	
 	// Update is called once per frame
 	void Update ()
     {
-        lineReader.SetPosition(0, transform.position);
+        lineRenderer.SetPosition(0, transform.position);
         // transform.forward is unit length, so the line reaches three units ahead.
-        lineReader.SetPosition(1, transform.position + transform.forward + transform.forward + transform.forward);
+        lineRenderer.SetPosition(1, transform.position + transform.forward + transform.forward + transform.forward);
     }
 }
