@@ -145,9 +145,9 @@ public class SystemsRespawn : MonoBehaviour
         }
     }
 
-    public void removeFromList(GameObject _smc)
+    public void removeFromList(GameObject zombie)
     {
-        listOfInstatiatedZombie.Remove(_smc.GetComponent<simpleMobController>());
+        listOfInstatiatedZombie.Remove(zombie.GetComponent<simpleMobController>());
     }
 
     public void killAllZombies()
