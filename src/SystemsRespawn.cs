@@ -26,7 +26,7 @@ public class SystemsRespawn : MonoBehaviour
     public GameObject respawnPoint1;
     public GameObject respawnPoint2;
     private bool isTimerStarted;                         
-    private float tempTime;
+    private float timerEndTime;
     public int killedZombie;
     private GameObject _referencePlayer;
     public int increaseWaveCountZombie = 10;
@@ -117,7 +117,7 @@ public class SystemsRespawn : MonoBehaviour
 
     public void updateTimerText()
     {
-        timerText.GetComponent<Text>().text = "Осталось времени " + (tempTime-Time.timeSinceLevelLoad).ToString();
+        timerText.GetComponent<Text>().text = "Осталось времени " + (timerEndTime-Time.timeSinceLevelLoad).ToString();
     }
 
     public IEnumerator startTimer()
@@ -133,7 +133,7 @@ public class SystemsRespawn : MonoBehaviour
             _scs.setDay(isTimerStarted);
             // This is the absolute time the pause ends, and updateTimerText shows how much of it
             // remains.
-            tempTime = Time.timeSinceLevelLoad + delayWave;
+            timerEndTime = Time.timeSinceLevelLoad + delayWave;
             yield return new WaitForSeconds(delayWave);
             isTimerStarted = false;
             _scs.setDay(isTimerStarted);
